@@ -1,33 +1,19 @@
 using System;
 using System.Data.Entity.Validation;
-using System.Text;
+using System.Linq;
 
 namespace DAL.Exceptions
 {
     /// <summary>
-    /// Wraps a DbEntityValidationException; its message lists each failed entity and its failed
-    /// properties, and the original stays as InnerException.
+    /// Its message lists each failed entity with each failed property and its error.
     /// </summary>
     public class FormattedDbEntityValidationException : Exception
     {
         public FormattedDbEntityValidationException(DbEntityValidationException innerException)
-            : base(Format(innerException), innerException)
+            : base(string.Concat(innerException.EntityValidationErrors.Select(r =>
+                string.Format("{0} in state {1}:\n", r.Entry.Entity.GetType().Name, r.Entry.State) +
+                string.Concat(r.ValidationErrors.Select(e => string.Format("- {0}: {1}\n", e.PropertyName, e.ErrorMessage))))), innerException)
         {
-        }
-
-        private static string Format(DbEntityValidationException ex)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (DbEntityValidationResult result in ex.EntityValidationErrors)
-            {
-                sb.AppendLine(string.Format("Entity of type \"{0}\" in state \"{1}\" has the following validation errors:",
-                    result.Entry.Entity.GetType().Name, result.Entry.State));
-                foreach (DbValidationError error in result.ValidationErrors)
-                {
-                    sb.AppendLine(string.Format("- Property: \"{0}\", Error: \"{1}\"", error.PropertyName, error.ErrorMessage));
-                }
-            }
-            return sb.ToString();
         }
     }
 }
