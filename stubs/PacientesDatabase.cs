@@ -2,19 +2,18 @@
 using System.Data.Entity;
 using System.Linq;
 
-namespace DAL.Stubs
+namespace DAL.Stubs;
+
+public static class PacientesDatabase
 {
-    public static class PacientesDatabase
+    public static void EnsureCreated(Database database)
     {
-        public static void EnsureCreated(Database database)
+        if (database.SqlQuery<long>("SELECT count(*) FROM sqlite_master WHERE name = 'paciente'").Single() == 0)
         {
-            if (database.SqlQuery<long>("SELECT count(*) FROM sqlite_master WHERE name = 'paciente'").Single() == 0)
-            {
-                database.ExecuteSqlCommand(@"CREATE TABLE paciente (tipodcto_cod TEXT, paciente_cod TEXT, nit TEXT, ape1 TEXT, nom1 TEXT,
+            database.ExecuteSqlCommand(@"CREATE TABLE paciente (tipodcto_cod TEXT, paciente_cod TEXT, nit TEXT, ape1 TEXT, nom1 TEXT,
     direccion TEXT, telefono TEXT, nacio TEXT, sexo TEXT);
-INSERT INTO paciente VALUES ('CC', '1001', '1001', 'Gomez', 'Ana', 'Calle 1', '5550001', '1980-05-01 00:00:00', 'F');
-INSERT INTO paciente VALUES ('TI', '2002', '2002', 'Ruiz', 'Luis', 'Calle 2', '5550002', '2005-10-12 00:00:00', 'M');");
-            }
+INSERT INTO paciente (tipodcto_cod, paciente_cod, ape1, nom1, nacio) VALUES
+    ('CC', '1001', 'Gomez', 'Ana', '1980-05-01'), ('TI', '2002', 'Ruiz', 'Luis', '2005-10-12');");
         }
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the SQL Server and PostgreSQL EF6 providers, which these machines lack: EF6 provider
-// services over a SQLite file. System.Data.SQLite.EF6 writes the SQL; Microsoft.Data.Sqlite runs it.
+// Stand-in for the SQL Server and PostgreSQL EF6 providers: EF6 provider services over a SQLite file, and the
+// DbConfiguration that registers them. System.Data.SQLite.EF6 writes the SQL; Microsoft.Data.Sqlite runs it.
 using System;
 using System.Data.Common;
+using System.Data.Entity;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
 using System.Data.Entity.Core.Metadata.Edm;
@@ -9,70 +10,58 @@ using System.Data.SQLite.EF6;
 using System.IO;
 using Microsoft.Data.Sqlite;
 
-namespace DAL.Stubs
+namespace DAL.Stubs;
+
+public class SqliteProviderServices : DbProviderServices
 {
-    public class SqliteProviderServices : DbProviderServices
+    public static readonly SqliteProviderServices Instance = new();
+
+    private static readonly DbProviderServices SqlWriter =
+        (DbProviderServices)((IServiceProvider)SQLiteProviderFactory.Instance).GetService(typeof(DbProviderServices));
+
+    protected override string GetDbProviderManifestToken(DbConnection connection) => "ISO8601";
+
+    protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => SqlWriter.GetProviderManifest(manifestToken);
+
+    protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree) =>
+        new CommandDefinition(SqlWriter.CreateCommandDefinition(providerManifest, commandTree));
+
+    protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection) =>
+        File.Exists(connection.DataSource);
+
+    protected override void DbCreateDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
     {
-        public static readonly SqliteProviderServices Instance = new SqliteProviderServices();
+        connection.Open();
+        connection.Close();
+    }
 
-        private static readonly DbProviderServices SqlWriter =
-            (DbProviderServices)((IServiceProvider)SQLiteProviderFactory.Instance).GetService(typeof(DbProviderServices));
+    protected override void DbDeleteDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
+    {
+        SqliteConnection.ClearAllPools();
+        File.Delete(connection.DataSource);
+    }
 
-        protected override string GetDbProviderManifestToken(DbConnection connection)
+    // The SQL writer's command is a prototype: its text and parameters' values go into a Microsoft.Data.Sqlite
+    // command, with SQLite's changes() for System.Data.SQLite's own last_rows_affected().
+    private class CommandDefinition(DbCommandDefinition prototype) : DbCommandDefinition
+    {
+        public override DbCommand CreateCommand()
         {
-            return "ISO8601";
+            DbCommand source = prototype.CreateCommand();
+            SqliteCommand command = new(source.CommandText.Replace("last_rows_affected()", "changes()"));
+            foreach (DbParameter p in source.Parameters)
+                command.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value));
+            return command;
         }
+    }
+}
 
-        protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
-        {
-            return SqlWriter.GetProviderManifest(manifestToken);
-        }
-
-        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
-        {
-            return new CommandDefinition(SqlWriter.CreateCommandDefinition(providerManifest, commandTree));
-        }
-
-        protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
-        {
-            return File.Exists(connection.DataSource);
-        }
-
-        protected override void DbCreateDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
-        {
-            using (SqliteConnection file = new SqliteConnection(connection.ConnectionString))
-            {
-                file.Open();
-            }
-        }
-
-        protected override void DbDeleteDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
-        {
-            SqliteConnection.ClearAllPools();
-            File.Delete(connection.DataSource);
-        }
-
-        // The SQL writer's command is a prototype: its text and parameters move to a Microsoft.Data.Sqlite
-        // command, with SQLite's changes() for System.Data.SQLite's own last_rows_affected().
-        private class CommandDefinition : DbCommandDefinition
-        {
-            private readonly DbCommandDefinition _prototype;
-
-            public CommandDefinition(DbCommandDefinition prototype)
-            {
-                _prototype = prototype;
-            }
-
-            public override DbCommand CreateCommand()
-            {
-                DbCommand prototype = _prototype.CreateCommand();
-                SqliteCommand command = new SqliteCommand(prototype.CommandText.Replace("last_rows_affected()", "changes()"));
-                foreach (DbParameter p in prototype.Parameters)
-                {
-                    command.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value ?? DBNull.Value) { DbType = p.DbType, Direction = p.Direction });
-                }
-                return command;
-            }
-        }
+public class SqliteConfiguration : DbConfiguration
+{
+    public SqliteConfiguration()
+    {
+        SetProviderFactory("Microsoft.Data.Sqlite", SqliteFactory.Instance);
+        SetProviderServices("Microsoft.Data.Sqlite", SqliteProviderServices.Instance);
+        SetMigrationSqlGenerator("Microsoft.Data.Sqlite", () => new SqliteMigrationSqlGenerator());
     }
 }
