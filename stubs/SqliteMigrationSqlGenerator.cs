@@ -1,6 +1,7 @@
 // Stand-in for the SQL Server migration SQL generator: writes the migrations' operations as SQLite SQL.
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Data.Entity.Migrations.Model;
 using System.Data.Entity.Migrations.Sql;
 using System.Linq;
@@ -32,7 +33,7 @@ public class SqliteMigrationSqlGenerator : MigrationSqlGenerator
         // parameters, so their values are written as literals.
         HistoryOperation h => string.Join(";\n", h.CommandTrees.Select(tree =>
         {
-            var command = SqliteProviderServices.Instance.CreateCommandDefinition(SqliteProviderServices.Instance.GetProviderManifest(providerManifestToken), tree).CreateCommand();
+            DbCommand command = SqliteProviderServices.Instance.CreateCommandDefinition(SqliteProviderServices.Instance.GetProviderManifest(providerManifestToken), tree).CreateCommand();
             return Regex.Replace(command.CommandText, @"@\w+", m => command.Parameters[m.Value].Value switch
             {
                 byte[] b => "X'" + Convert.ToHexString(b) + "'",

@@ -164,7 +164,7 @@ public class DalTests
         using db_Entities pg = new();
         PacientesDatabase.EnsureCreated(pg.Database);
         pg.Database.ExecuteSqlCommand("INSERT INTO paciente (tipodcto_cod, nacio) VALUES (@p0, @p1), (@p0, @p1), (@p2, NULL)", shared, Now, unborn);
-        var rows = pg.Paciente.Where(p => p.tipodcto_cod == shared).ToList();
+        List<Modelo.Paciente> rows = pg.Paciente.Where(p => p.tipodcto_cod == shared).ToList();
         Assert.Equal(2, rows.Count);
         Assert.Same(rows[0], rows[1]);
         Assert.Throws<ConstraintException>(() => pg.Paciente.Where(p => p.tipodcto_cod == unborn).ToList());
