@@ -158,15 +158,14 @@ public class DalTests
     }
 
     [Fact]
-    public void PacientesSharingTheKeyAreOneAndNullNacioFails()
+    public void PacientesSharingTheTipoAreApartAndNullNacioFails()
     {
         string shared = "S" + Now.Ticks, unborn = "N" + Now.Ticks;
         using db_Entities pg = new();
         PacientesDatabase.EnsureCreated(pg.Database);
-        pg.Database.ExecuteSqlCommand("INSERT INTO paciente (tipodcto_cod, nacio) VALUES (@p0, @p1), (@p0, @p1), (@p2, NULL)", shared, Now, unborn);
-        List<Modelo.Paciente> rows = pg.Paciente.Where(p => p.tipodcto_cod == shared).ToList();
-        Assert.Equal(2, rows.Count);
-        Assert.Same(rows[0], rows[1]);
+        pg.Database.ExecuteSqlCommand("INSERT INTO paciente (tipodcto_cod, paciente_cod, nacio) VALUES (@p0, @p3, @p1), (@p0, @p4, @p1), (@p2, @p3, NULL)",
+            shared, Now, unborn, "1", "2");
+        Assert.Equal(["1", "2"], pg.Paciente.Where(p => p.tipodcto_cod == shared).ToList().Select(p => p.paciente_cod).Order());
         Assert.Throws<ConstraintException>(() => pg.Paciente.Where(p => p.tipodcto_cod == unborn).ToList());
     }
 }

@@ -8,10 +8,11 @@ namespace DAL.Modelo
     public class Paciente
     {        
         /// <summary>
-        /// The key is tipodcto_cod alone, so rows sharing that value resolve to one tracked entity.
+        /// The key is tipodcto_cod with paciente_cod, so each patient is one entity.
         /// </summary>
-        [Key]
+        [Key, Column(Order = 0)]
         public string tipodcto_cod { get; set; }
+        [Key, Column(Order = 1)]
         public string paciente_cod { get; set; }
         public string nit { get; set; }
         public string ape1 { get; set; }
