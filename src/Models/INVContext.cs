@@ -85,8 +85,7 @@ namespace DAL.Models
             {
 
                 // Only validation failures are wrapped; other save errors propagate as thrown.
-                FormattedDbEntityValidationException fdbex = new FormattedDbEntityValidationException(ex);
-                throw fdbex;
+                throw new FormattedDbEntityValidationException(ex);
 
             }
         }
